@@ -74,7 +74,7 @@ public class iTween : MonoBehaviour
 		elapsed += Engine.frameSeconds;
 		float t = Math.Min(elapsed / Number("time"), 1);
 		if (t > 0.9999f) t = 1;
-		float value = Number("from") + (Number("to") - Number("from")) * t;
+		object value = kind == "value" ? (object)(Number("from") + (Number("to") - Number("from")) * t) : null;
 		if (kind == "move")
 		{
 			Vector3 position = transform.position;
@@ -88,7 +88,7 @@ public class iTween : MonoBehaviour
 			Vector3 to = (Vector3)args["rotation"];
 			transform.eulerAngles = new Vector3(Turn(from.x, to.x, t), Turn(from.y, to.y, t), Turn(from.z, to.z, t));
 		}
-		if (args.Contains("onupdate")) Target("onupdatetarget").SendMessage((string)args["onupdate"], kind == "value" ? (object)value : null);
+		if (args.Contains("onupdate")) Target("onupdatetarget").SendMessage((string)args["onupdate"], value);
 		if (t < 1) return;
 		gameObject.components.Remove(this);
 		if (args.Contains("oncomplete")) Target("oncompletetarget").SendMessage((string)args["oncomplete"]);
