@@ -175,9 +175,9 @@ public class cubeRotatorProgram : MonoBehaviour
 		cubeFacesIndexs.unshift(a);
 		
 	   	cubeFacesTextursIndexesStartIndex--;
-		// The start index wraps by one full image count once it drops below -4, so the lowest read
-		// stays at least length-5 inside the tripled list.
-		if(cubeFacesTextursIndexesStartIndex < -4)
+		// The start index wraps by one full image count once it drops below 0, so the lowest read
+		// stays at least length-1 inside the tripled list.
+		if(cubeFacesTextursIndexesStartIndex < 0)
 		{
 			cubeFacesTextursIndexesStartIndex+= TestImagesArray.length;
 		}
@@ -187,7 +187,7 @@ public class cubeRotatorProgram : MonoBehaviour
 		{
 	   	 	// Index math example with 5 images and start index 0: item 0 reads concat position
 	   	 	// 4+0+0 = 4, which is image 4 in the first copy. The tripled list keeps the read in
-	   	 	// range while the start index stays between -4 and length+3.
+	   	 	// range while the start index stays between 0 and length-1.
 	   	 	cubeFacesTextureIndexs[item] = (int)fullTextureList[(int)((TestImagesArray.length-1)+item+cubeFacesTextursIndexesStartIndex)];
 	   	} 
 	   getCubeOrientationToCamera();
@@ -203,9 +203,9 @@ public class cubeRotatorProgram : MonoBehaviour
 		cubeFacesIndexs.push(a);
 
 	   	cubeFacesTextursIndexesStartIndex++;
-		// The start index wraps back by one image count once it passes length+3, so the highest
-		// read, 2*length+5, stays inside the tripled list.
-		if(cubeFacesTextursIndexesStartIndex > TestImagesArray.length+3)
+		// The start index wraps back by one image count once it reaches length, so the highest
+		// read, 2*length+1, stays inside the tripled list.
+		if(cubeFacesTextursIndexesStartIndex >= TestImagesArray.length)
 		{
 			cubeFacesTextursIndexesStartIndex-= TestImagesArray.length;
 		}
@@ -264,7 +264,7 @@ public class cubeRotatorProgram : MonoBehaviour
 	public double getTenthsDecimal(double input)
 	{
 		
-		string inputTester = input.ToString();
+		string inputTester = input.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		// The fraction is taken by splitting the number's text on "." and parsing "." plus the
 		// digits. A whole number has no dot and gives 0. A negative input gives a negative
 		// fraction.
@@ -531,7 +531,7 @@ public class cubeRotatorProgram : MonoBehaviour
 		// The bands pick the face nearest the camera from the cube's yaw. Exact boundary values
 		// such as 0, 45, 90, 135, 230 and 315 match no band, so the face and caption stay as they
 		// were.
-		if(gameObject.transform.eulerAngles.y > 46 && gameObject.transform.eulerAngles.y < 90)
+		if(gameObject.transform.eulerAngles.y > 45 && gameObject.transform.eulerAngles.y < 90)
 		{
 			currentlyShownSide = 3;
 			
@@ -708,7 +708,7 @@ public class cubeRotatorProgram : MonoBehaviour
 	//Main function
 	public void getCubeOrientationToCamera()
 	{
-		if(gameObject.transform.eulerAngles.y > 46 && gameObject.transform.eulerAngles.y < 90)
+		if(gameObject.transform.eulerAngles.y > 45 && gameObject.transform.eulerAngles.y < 90)
 		{
 			currentlyShownSide = 3;
 		}

@@ -22,7 +22,7 @@ public class sparkle1script : MonoBehaviour {
 		((ParticleSystem)gameObject.GetComponent(typeof(ParticleSystem))).enableEmission = true;
 		particleSystem.Play();
 		audio.PlayOneShot(myClip);
-		iTween.MoveTo(gameObject, new Hashtable { { "y", startPos.y }, { "time", 1 } });
+		iTween.MoveTo(gameObject, new Hashtable { { "y", startPos.y }, { "time", 1 }, { "delay", 0.1f } });
 		// Emits for 3 s, waits 5 s more, then sinks 3 units below the start over 5 s.
 		yield return new WaitForSeconds(3);
 		particleSystem.Stop();

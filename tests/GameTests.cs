@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -263,13 +264,36 @@ public class GameTests
 	[Fact]
 	public void ManyTurnsEachWayKeepFourPicturesAndTheCaptionOnTheShownFace()
 	{
-		Run("wait 16.6");
-		for (int swipe = 0; swipe < 36; swipe++)
+		// With the six pictures, then with only four of them.
+		string home = Directory.GetCurrentDirectory(), four = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		foreach (string folder in new[] { "images_group_1", "sound_group_1" })
 		{
-			Run(swipe < 12 ? "swipe 600 384 450 384" : "swipe 400 384 550 384", "wait 1.1");
-			int shown = new[] { 3, 4, 1, 2 }[(int)Math.Round(Find("cube").transform.eulerAngles.y / 90) % 4];
-			Assert.Equal(Word(shown), Caption);
-			Assert.Equal(4, Enumerable.Range(1, 4).Select(Word).Distinct().Count());
+			Directory.CreateDirectory(Path.Combine(four, "Resources", folder));
+			foreach (string file in Directory.GetFiles(Path.Combine("Resources", folder)).OrderBy(f => f).Take(4))
+			{
+				File.Copy(file, Path.Combine(four, "Resources", folder, Path.GetFileName(file)));
+			}
+		}
+		try
+		{
+			foreach (string directory in new[] { home, four })
+			{
+				Directory.SetCurrentDirectory(directory);
+				Program.BuildScene();
+				Run("wait 16.6");
+				for (int swipe = 0; swipe < 36; swipe++)
+				{
+					Run(swipe < 12 ? "swipe 600 384 450 384" : "swipe 400 384 550 384", "wait 1.1");
+					int shown = new[] { 3, 4, 1, 2 }[(int)Math.Round(Find("cube").transform.eulerAngles.y / 90) % 4];
+					Assert.Equal(Word(shown), Caption);
+					Assert.Equal(4, Enumerable.Range(1, 4).Select(Word).Distinct().Count());
+				}
+			}
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(home);
+			Directory.Delete(four, true);
 		}
 	}
 
@@ -279,6 +303,18 @@ public class GameTests
 		Assert.Equal(0.25, Cube.getTenthsDecimal(2.25), 5);
 		Assert.Equal(-0.5, Cube.getTenthsDecimal(-1.5), 5);
 		Assert.Equal(0, Cube.getTenthsDecimal(3));
+		// A device whose numbers are written with a decimal comma.
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Assert.Equal(0.25, Cube.getTenthsDecimal(2.25), 5);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		}
 		Assert.Equal(330, Cube.convertStupidAnglesIntoSmartAngles(-30));
 		Assert.Equal(40, Cube.convertStupidAnglesIntoSmartAngles(400));
 		Assert.Equal(0, Cube.convertStupidAnglesIntoSmartAngles(0));
