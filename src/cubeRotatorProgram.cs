@@ -89,7 +89,6 @@ public class cubeRotatorProgram : MonoBehaviour
 	
 	bool yRotateBlock;
 	
-	//Main stuff
 	
 	public IEnumerator Start ()
 	{
@@ -138,7 +137,6 @@ public class cubeRotatorProgram : MonoBehaviour
 		donePeekAboo=false;
 	}
 	
-	//Main stuff
 	
 	public double myIndexArrayIndexOf(Array theList, string myString)
 	{
@@ -163,7 +161,6 @@ public class cubeRotatorProgram : MonoBehaviour
 	}   
 	
 	
-	//Main stuff
 	
 	
 	public void pushBoxTexturesRight ()
@@ -193,7 +190,6 @@ public class cubeRotatorProgram : MonoBehaviour
 	   getCubeOrientationToCamera();
 	  }
 	
-	//Main stuff
 	
 	public void pushBoxTexturesLeft ()
 	{
@@ -219,7 +215,6 @@ public class cubeRotatorProgram : MonoBehaviour
 		getCubeOrientationToCamera();
 	  }
 	
-	//Main stuff
 	public void applyTextures ()
 	{
 		for (int item = 0; item < 4; item++) 
@@ -252,7 +247,6 @@ public class cubeRotatorProgram : MonoBehaviour
 	  }
 	}
 	
-	//Main
 	public string getImageName(string input)
 	{
 		// Unity's texture ToString has the form "name (Type)". Cutting at "(" keeps the name along
@@ -260,7 +254,6 @@ public class cubeRotatorProgram : MonoBehaviour
 		string[] inputArray = input.Split( "("[0] ); 
 		return inputArray[0];
 	}
-	//Main
 	public double getTenthsDecimal(double input)
 	{
 		
@@ -281,7 +274,6 @@ public class cubeRotatorProgram : MonoBehaviour
 		}
 		
 	}
-	//Main
 	public string stripPath (string input)
 	{
 		// Splits only on backslashes, so paths that use forward slashes come back whole, with just
@@ -290,20 +282,17 @@ public class cubeRotatorProgram : MonoBehaviour
 		return stripExtension(inputArray[inputArray.Length-1]);
 	}
 	
-	//Main
 	public string stripExtension (string input)
 	{
 		string[] inputArray = input.Split( "."[0] ); 
 		return inputArray[0];
 	}
 	
-	//Main
 	public string stripObjectsDetailsFromString (string input)
 	{
 		string[] inputArray = input.Split( "("[0] ); 
 		return inputArray[0];
 	}
-	//Main
 	public string showSecondString (string input)
 	{
 		string[] inputArray = input.Split( "_"[0] ); 
@@ -471,13 +460,11 @@ public class cubeRotatorProgram : MonoBehaviour
 		mouseDownFlag = 1;
 	}
 	
-	//Main stuff
 	
 	public void OnClick ()
 	{
 	}
 	
-	//Main stuff
 	
 	public double convertStupidAnglesIntoSmartAngles(double input)
 	{
@@ -705,7 +692,6 @@ public class cubeRotatorProgram : MonoBehaviour
 	}
 	
 	
-	//Main function
 	public void getCubeOrientationToCamera()
 	{
 		if(gameObject.transform.eulerAngles.y > 45 && gameObject.transform.eulerAngles.y < 90)
