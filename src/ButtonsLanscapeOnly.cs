@@ -30,12 +30,12 @@ public class ButtonsLanscapeOnly : UnityEngine.MonoBehaviour
         for (i = 0; i < 10; i++)
         {
             // The public field serves as the loop variable and is left holding the last button.
-            myReallyButton = (UnityEngine.GameObject)myButtons[i];
-            myReallyButton.SetActive((false));
+            myReallyButton = myButtons[i];
+            myReallyButton.SetActive(false);
         }
 
         // For four seconds the buttons stay hidden and orientation is ignored.
-        yield return new UnityEngine.WaitForSeconds((float)4);
+        yield return new UnityEngine.WaitForSeconds(4);
         waitFlag = false;
     }
 
@@ -57,7 +57,7 @@ public class ButtonsLanscapeOnly : UnityEngine.MonoBehaviour
         {
             for (i = 0; i < 10; i++)
             {
-                myReallyButton = (UnityEngine.GameObject)myButtons[i];
+                myReallyButton = myButtons[i];
                 myReallyButton.SetActive(false);
             }
         }
@@ -65,7 +65,7 @@ public class ButtonsLanscapeOnly : UnityEngine.MonoBehaviour
         {
             for (i = 0; i < 10; i++)
             {
-                myReallyButton = (UnityEngine.GameObject)myButtons[i];
+                myReallyButton = myButtons[i];
                 myReallyButton.SetActive(true);
             }
         }

@@ -655,8 +655,7 @@ public class cubeRotatorProgram : MonoBehaviour
 		}
 
 		
-		Hashtable ht = null;
-		ht = new Hashtable ();
+		Hashtable ht = new Hashtable ();
 		ht.Add ("from", myTextDisplayObject1.GetComponent<GUIText>().material.color.a);
 		ht.Add ("to", 1);
 		ht.Add ("time", tweenSeconds/2);
@@ -677,17 +676,13 @@ public class cubeRotatorProgram : MonoBehaviour
 	
 	public void guiTextFadeOnUpdate(double alphaValue)
 	{
-		double myCol = alphaValue;
-
 		Color myMat = myTextDisplayObject1.GetComponent<GUIText>().material.color;
-	    myMat.a = (float)myCol;
+	    myMat.a = (float)alphaValue;
      	myTextDisplayObject1.GetComponent<GUIText>().material.color = myMat;
 
      	
-     	double myColLasty = alphaValue;
-		
 		Color myMatLasty = myTextDisplayObject2.GetComponent<GUIText>().material.color;
-	    myMatLasty.a = (float)myColLasty;
+	    myMatLasty.a = (float)alphaValue;
      	myTextDisplayObject2.GetComponent<GUIText>().material.color = myMatLasty;
 	}
 	
@@ -758,10 +753,9 @@ public class cubeRotatorProgram : MonoBehaviour
 			firstPunchHax = 0;
 		}
 
-		Hashtable ht = null;
 		// The caption fades out over one eighth of the tween time, starting from its current
 		// alpha, so a fade-in that is still running is picked up where it is.
-		ht = new Hashtable ();
+		Hashtable ht = new Hashtable ();
 		ht.Add ("from", myTextDisplayObject1.GetComponent<GUIText>().material.color.a);
 		ht.Add ("to", 0);
 		ht.Add ("time", tweenSeconds/8);
@@ -865,7 +859,7 @@ public class cubeRotatorProgram : MonoBehaviour
 				{
 					// Every sparkle object from 1 to 10 must exist. GameObject.Find returns null
 					// for a missing one, and the SendMessage call would then throw.
-					for(int item=1;item<(11);item++)
+					for(int item=1;item<11;item++)
 					{
 						
 						GameObject.Find("sparkle"+item).SendMessage("stopSparkle");
