@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -24,7 +23,7 @@ public class ButtonsLanscapeOnly : UnityEngine.MonoBehaviour
         // SetActive on it later throws.
         for (i = 1; i < 11; i++)
         {
-            myButtons.Add(UnityEngine.GameObject.Find(RuntimeServices.op_Addition("sparkle button ", i)));
+            myButtons.Add(UnityEngine.GameObject.Find("sparkle button " + i));
         }
 
         for (i = 0; i < 10; i++)

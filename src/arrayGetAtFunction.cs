@@ -18,7 +18,6 @@ public class arrayGetAtFunction : UnityEngine.MonoBehaviour
     /// </summary>
     public static double myIndexArrayIndexOf(UnityScript.Lang.Array theList, string myString)
     {
-        object matched = null;
         string theString = null;
         int i;
         object item;
@@ -28,8 +27,7 @@ public class arrayGetAtFunction : UnityEngine.MonoBehaviour
             // Entries that are not strings are coerced to strings before the substring test.
             if(!(item is string)) item = RuntimeServices.Coerce(item, typeof(string));
             theString = (string)item;
-            matched = theString.Contains(myString);
-            if (RuntimeServices.EqualityOperator(matched, true))
+            if (theString.Contains(myString))
             {
                 return i;
             }
