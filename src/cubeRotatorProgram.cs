@@ -140,7 +140,7 @@ public class cubeRotatorProgram : MonoBehaviour
 	
 	public double myIndexArrayIndexOf(Array theList, string myString)
 	{
-		bool myIndex = false;
+		bool containsString = false;
 		string itemString = null;
 		bool lengthCheck;
 		
@@ -148,8 +148,8 @@ public class cubeRotatorProgram : MonoBehaviour
 		{
 			itemString = stripObjectsDetailsFromString(theList[i].ToString());
 			lengthCheck = itemString.Length == myString.Length;
-			myIndex = itemString.Contains(myString);
-			if(myIndex == true) 
+			containsString = itemString.Contains(myString);
+			if(containsString == true) 
 			{
 				if(lengthCheck == true)
 				{
@@ -219,27 +219,27 @@ public class cubeRotatorProgram : MonoBehaviour
 	{
 		for (int item = 0; item < 4; item++) 
 		{
-	   	 int logo = (int)cubeFacesIndexs[item];
+	   	 int face = (int)cubeFacesIndexs[item];
 	   	 
-	   	 if(logo == 0)
+	   	 if(face == 0)
 	   	 {
 	   	 	frontFileName = getImageName(textures[cubeFacesTextureIndexs[item]].ToString());
 	     	gameObject.renderer.materials[1].mainTexture = (Texture)textures[cubeFacesTextureIndexs[item]]; 
 	   	 }
 	   	 
-	   	 if(logo == 1)
+	   	 if(face == 1)
 	   	 {
 	   	 	rightFileName = getImageName(textures[cubeFacesTextureIndexs[item]].ToString());
 	     	gameObject.renderer.materials[2].mainTexture = (Texture)textures[cubeFacesTextureIndexs[item]]; 
 	   	 }
 	   	 
-	   	 if(logo == 2)
+	   	 if(face == 2)
 	   	 {
 	   	 	backFileName = getImageName(textures[cubeFacesTextureIndexs[item]].ToString());
 	     	gameObject.renderer.materials[3].mainTexture = (Texture)textures[cubeFacesTextureIndexs[item]]; 
 	   	 }
 	   	 
-	   	  if(logo == 3)
+	   	  if(face == 3)
 	   	 {
 	   	 	leftFileName = getImageName(textures[cubeFacesTextureIndexs[item]].ToString());
 	     	gameObject.renderer.materials[4].mainTexture = (Texture)textures[cubeFacesTextureIndexs[item]]; 
@@ -782,15 +782,15 @@ public class cubeRotatorProgram : MonoBehaviour
 
 	public double GetIndexSearcher(Array theList, string myString)
 	{
-		bool myIndex;
+		bool containsString;
 		string itemString = null;
 		
 		for (int i = 0; i < theList.length; i++) 
 		{
 			itemString = stripObjectsDetailsFromString(theList[i].ToString());
 			bool lengthCheck = itemString.Length == myString.Length;
-			myIndex = itemString.Contains(myString);
-			if(myIndex == true) 
+			containsString = itemString.Contains(myString);
+			if(containsString == true) 
 			{
 				if(lengthCheck == true)
 				{
